@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections;
+
+public class loadgame : MonoBehaviour {
+
+	// Use this for initialization
+	
+	void Start () {
+	AddsCalling.SplasAds();
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		StartCoroutine("loadgamee");
+	}
+	IEnumerator loadgamee()
+	{
+		yield return new WaitForSeconds(10.0f);
+		Application.LoadLevel("Vehicle Selection");
+	}
+}

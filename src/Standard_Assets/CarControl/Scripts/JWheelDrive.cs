@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// J wheel drive.
+/// </summary>
+public enum JWheelDrive
+{
+	Front,
+	Back,
+	All
+}
