@@ -73,4 +73,18 @@ public class GameTests {
 		Engine.Frame();
 		Assert.Equal((-0.2f, 0.3f), (GameObject.Find("car").transform.rotation.y, GameObject.Find("stage").transform.rotation.y));
 	}
+
+	[Fact]
+	public void Countdown() {
+		var hud = Race();
+		foreach (var text in new[] { "3", "2", "1", "GO!" }) {
+			Engine.Frame(1);
+			Assert.Equal((0f, text), (GetFloat("race"), hud._CountDown.text));
+		}
+		Engine.Frame(1);
+		Assert.Equal((1f, false), (GetFloat("race"), hud._CountDown.gameObject.activeSelf));
+		SetInt("race", 0);
+		Engine.Frame(1);
+		Assert.Equal(0, GetFloat("race"));
+	}
 }

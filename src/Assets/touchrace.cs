@@ -26,7 +26,7 @@ public AudioClip adioCountDown;
 		PlayerPrefs.SetInt("Gear",0);
 		PlayerPrefs.SetInt("WrongGearDecreaseSpeed",0);
 		PlayerPrefs.SetInt("wheeling",0);
-		
+		InvokeRepeating("loopy",1.0f,1.0f);
 	}
 	void loopy()
 	{
