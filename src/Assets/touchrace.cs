@@ -54,7 +54,7 @@ public AudioClip adioCountDown;
 			myRay=Camra.ScreenPointToRay(touch.position);   
 			if(Physics.Raycast(myRay, out hit))
 			{
-			if(Input.GetTouch(i).phase == TouchPhase.Began)
+			if(touch.phase == TouchPhase.Began)
 			{
 					
 					if(hit.collider.name == "cami")
@@ -98,7 +98,7 @@ public AudioClip adioCountDown;
 						pauseDialog.GetChild(2).GetComponent<SpriteRenderer>().color = new Color(1.0f,1.0f,1.0f,0.3f);
 				}
 			}
-			if(Input.GetTouch(i).phase == TouchPhase.Stationary)
+			if(touch.phase == TouchPhase.Stationary)
 			{
 				
 					if(hit.collider.name == "Gear")
@@ -120,7 +120,7 @@ public AudioClip adioCountDown;
 				}
 				
 			}
-			if(Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
+			if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				
 					if(hit.collider.name == "cami")
