@@ -171,13 +171,13 @@ public AudioClip adioCountDown;
 				{
 						Time.timeScale =1;
 					pauseDialog.animation.Play();
-					StartCoroutine("waitt");
+					StartCoroutine("resume");
 						pauseDialog.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1.0f,1.0f,1.0f,1);
 				}
 					if(hit.collider.transform == pauseDialog.GetChild(1))
 				{
 						Time.timeScale =1;
-					StartCoroutine("waittt");
+					StartCoroutine("restart");
 						pauseDialog.animation.Play();
 						pauseDialog.GetChild(1).GetComponent<SpriteRenderer>().color = new Color(1.0f,1.0f,1.0f,1);
 				}
@@ -185,14 +185,14 @@ public AudioClip adioCountDown;
 				{
 						pauseDialog.animation.Play();
 						Time.timeScale =1;
-						StartCoroutine("waitttt");
+						StartCoroutine("backToSelection");
 						pauseDialog.GetChild(2).GetComponent<SpriteRenderer>().color = new Color(1.0f,1.0f,1.0f,1);
 				}
 			}
 			}
 		}
 	}
-	IEnumerator waitt()
+	IEnumerator resume()
 	{
 		yield return new WaitForSeconds(1.0f);
 		AudioListener.pause = false;
@@ -200,12 +200,12 @@ public AudioClip adioCountDown;
 		pauseBackGround.gameObject.SetActive(false);
 		StopCoroutine("waitt_RE");
 	}
-	IEnumerator waittt()
+	IEnumerator restart()
 	{
 		yield return new WaitForSeconds(1.0f);
 		Application.LoadLevel(Application.loadedLevel);
 	}
-	IEnumerator waitttt()
+	IEnumerator backToSelection()
 	{
 		yield return new WaitForSeconds(1.0f);
 		Application.LoadLevel("Vehicle Selection");
