@@ -8,9 +8,9 @@ public class loadgame : MonoBehaviour {
 	void Start () {
 	AddsCalling.SplasAds();
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		StartCoroutine("loadgamee");
+		StartCoroutine("loadSelection");
 	}
-	IEnumerator loadgamee()
+	IEnumerator loadSelection()
 	{
 		yield return new WaitForSeconds(10.0f);
 		Application.LoadLevel("Vehicle Selection");

@@ -26,9 +26,9 @@ public AudioClip adioCountDown;
 		PlayerPrefs.SetInt("Gear",0);
 		PlayerPrefs.SetInt("WrongGearDecreaseSpeed",0);
 		PlayerPrefs.SetInt("wheeling",0);
-		InvokeRepeating("loopy",1.0f,1.0f);
+		InvokeRepeating("countDown",1.0f,1.0f);
 	}
-	void loopy()
+	void countDown()
 	{
 		_count--;
 		if(_count > 0)
